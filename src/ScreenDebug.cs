@@ -31,7 +31,7 @@ public class ScreenDebug : MonoBehaviour {
 	/// <summary>
 	/// If debugAdmit is shorter than this array, DrawDebug throws.
 	/// </summary>
-	private readonly DebugDelegate[] debugDelegate = new DebugDelegate[]{DebugMemory, DebugFramesPerSecond, DebugLog};
+	private readonly ObveZa.MonoBehaviour.Profiler.DrawScreen[] debugDelegate = new ObveZa.MonoBehaviour.Profiler.DrawScreen[]{DebugMemory, DebugFramesPerSecond, DebugLog};
 
 	private GUIText guiText;
 

@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace ObveZa.More.Icon
 {
-  public class Manager : MonoBehaviour
+  public class Manager : UnityEngine.MonoBehaviour
   {
     public const string Default = "http://more.example/";
     public string Url;
