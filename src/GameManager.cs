@@ -649,6 +649,8 @@ public class GameManager : MonoBehaviour {
 						// The first empty cell found scanning upward is where the nearest block
 						// above will land.
 						emptyY = rootY;
+						// The cell is empty now; a block falling into it sets its type again.
+						field.map[ emptyY, y ].type = Block.Type.None;
 						while( true ) {
 							rootY--;
 							if( rootY < 0 ) {

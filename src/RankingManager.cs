@@ -219,18 +219,18 @@ public class RankingManager : MonoBehaviour
                         RankingIndex rankingIndex = indexObject.GetComponent<RankingIndex>();
                         if ( rankingIndex != null )
                         {
-                            // Every number other than 1, 2 and 3 gets "th", so 11 shows as "11th"
-                            // and 21 shows as "21st"; 22 would show as "22th".
+                            // 1, 2 and 3 in the last place take "st", "nd" and "rd" (21st, 22nd), but
+                            // 11, 12 and 13 take "th" like every other number.
                             int number = i + 1;
-                            if ( number == 1 )
+                            if ( number % 10 == 1 && number % 100 != 11 )
                             {
                                 rankingIndex.number.text = Utility.StringUnion( new string[] { number.ToString(), "st" } );
                             }
-                            else if ( number == 2 )
+                            else if ( number % 10 == 2 && number % 100 != 12 )
                             {
                                 rankingIndex.number.text = Utility.StringUnion( new string[] { number.ToString(), "nd" } );
                             }
-                            else if ( number == 3 )
+                            else if ( number % 10 == 3 && number % 100 != 13 )
                             {
                                 rankingIndex.number.text = Utility.StringUnion( new string[] { number.ToString(), "rd" } );
                             }
@@ -306,15 +306,15 @@ public class RankingManager : MonoBehaviour
                     if ( rankingIndex != null )
                     {
                         int number = i + 1;
-                        if ( number == 1 )
+                        if ( number % 10 == 1 && number % 100 != 11 )
                         {
                             rankingIndex.number.text = Utility.StringUnion( new string[] { number.ToString(), "st" } );
                         }
-                        else if ( number == 2 )
+                        else if ( number % 10 == 2 && number % 100 != 12 )
                         {
                             rankingIndex.number.text = Utility.StringUnion( new string[] { number.ToString(), "nd" } );
                         }
-                        else if ( number == 3 )
+                        else if ( number % 10 == 3 && number % 100 != 13 )
                         {
                             rankingIndex.number.text = Utility.StringUnion( new string[] { number.ToString(), "rd" } );
                         }
@@ -704,6 +704,7 @@ public class RankingManager : MonoBehaviour
         {
             previous = new RankingData();
             previous.data = new RankingData.Index[] { new RankingData.Index( name, point, "1", date, country ) };
+            Array.Resize<RankingData.Index>( ref previous.data, RANKING_MAX );
             return PlayerPrefsUtility.Save( "LocalScore", previous );
         }
 
