@@ -112,6 +112,9 @@ public static class Program {
 			MeshRenderer renderer = scenes.icon.GetComponent<MeshRenderer>();
 			screen.AppendLine( "Icon: " + ( renderer.material.mainTexture == scenes.icon.icon && scenes.icon.icon != null ? "fetched icon, " + scenes.icon.url : "default icon" ) );
 		}
+		if( scenes.ranking.gameObject.activeInHierarchy ) {
+			screen.AppendLine( "tabs: " + string.Join( " ", scenes.ranking.cover.Where( c => !c.activeSelf ).Select( c => c.transform.parent.parent.name ) ) );
+		}
 		string[] buttons = shown.Where( o => o.GetComponent<BoxCollider>() != null && o.name != "Cover" || o.GetComponent<MoreButton>() != null || o.GetComponent<ObveZa.More.Icon.Manager>() != null ).Select( o => o.name ).ToArray();
 		screen.AppendLine( "buttons: " + string.Join( " ", buttons ) );
 		ObveZa.Android.Dialog.SimpleDialog dialog = ObveZa.Android.Dialog.SimpleDialog.current;
