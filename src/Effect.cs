@@ -65,7 +65,8 @@ public class Effect : MonoBehaviour {
 					if(this.sprite != null) {
 						this.color.Reset();
 						this.color.enabled = false;
-						this.sprite.spriteName = this.effectLevel[index].spriteName;
+						// Past the last threshold the last entry is the one chosen.
+						this.sprite.spriteName = this.effectLevel[this.effectLevel[index + 1].combo <= combo ? index + 1 : index].spriteName;
 						// The sprite is sized to the pixel size of its atlas region so that each
 						// level's image keeps its own dimensions.
 						this.sprite.gameObject.transform.localScale = new Vector3(

@@ -76,6 +76,24 @@ public abstract class GameTest : IDisposable {
 		return rows;
 	}
 
+	/// <summary>
+	/// The field's map agrees with the board: each cell has the kind of its block (None when empty)
+	/// and each block rests on its cell.
+	/// </summary>
+	protected void AssertMapMatches() {
+		Block[,] block = scenes.game.block;
+		for( int x = 0; x < block.GetLength( 0 ); x++ ) {
+			for( int y = 0; y < block.GetLength( 1 ); y++ ) {
+				Map cell = scenes.field.map[ x, y ];
+				Assert.Equal( block[ x, y ] == null ? Block.Type.None : block[ x, y ].type, cell.type );
+				if( block[ x, y ] != null ) {
+					Assert.Equal( cell.pocition.x, block[ x, y ].transform.localPosition.x );
+					Assert.Equal( cell.pocition.y, block[ x, y ].transform.localPosition.y );
+				}
+			}
+		}
+	}
+
 	protected void Tap( int row, int column ) {
 		Assert.True( scenes.Tap( row, column ) );
 		scenes.Settle();

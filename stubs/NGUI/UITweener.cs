@@ -53,13 +53,6 @@ public abstract class UITweener : MonoBehaviour {
 	/// Applies the value at the given point, 0 to 1.
 	/// </summary>
 	protected abstract void Sample( float at );
-
-	/// <summary>
-	/// The point between two vectors.
-	/// </summary>
-	protected static Vector3 Between( Vector3 a, Vector3 b, float at ) {
-		return new Vector3( a.x + ( b.x - a.x ) * at, a.y + ( b.y - a.y ) * at, a.z + ( b.z - a.z ) * at );
-	}
 }
 
 /// <summary>
@@ -107,7 +100,7 @@ public class TweenPosition : UITweener {
 	/// Applies the value at the given point.
 	/// </summary>
 	protected override void Sample( float at ) {
-		transform.localPosition = Between( from, to, at );
+		transform.localPosition = Vector3.Lerp( from, to, at );
 	}
 }
 
@@ -130,6 +123,6 @@ public class TweenScale : UITweener {
 	/// Applies the value at the given point.
 	/// </summary>
 	protected override void Sample( float at ) {
-		transform.localScale = Between( from, to, at );
+		transform.localScale = Vector3.Lerp( from, to, at );
 	}
 }

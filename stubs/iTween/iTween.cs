@@ -154,10 +154,7 @@ public class iTween : MonoBehaviour {
 		if( kind == Kind.Value ) {
 			return fromValue + ( toValue - fromValue ) * at;
 		}
-		Vector3 now = new Vector3(
-			fromVector.x + ( toVector.x - fromVector.x ) * at,
-			fromVector.y + ( toVector.y - fromVector.y ) * at,
-			fromVector.z + ( toVector.z - fromVector.z ) * at );
+		Vector3 now = Vector3.Lerp( fromVector, toVector, at );
 		if( kind == Kind.Move ) {
 			transform.localPosition = now;
 		} else {

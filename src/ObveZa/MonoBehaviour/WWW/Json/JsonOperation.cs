@@ -137,8 +137,9 @@ namespace ObveZa.MonoBehaviour.WWW.Json {
 				}
 				post.Remove(parameter[i]);	
 			}
-			// Rebuilds the form from the remaining fields after the removals.
-			DictionaryToWWWForm(ref form, ref post, parameter);
+			// Rebuilds the form from the remaining fields after the removals; a lone key adds no
+			// field back.
+			DictionaryToWWWForm(ref form, ref post, string.Empty);
 		}
 
 		private void DictionaryToWWWForm(ref WWWForm form, ref Dictionary<string, string> post, params string[] paramater) {
