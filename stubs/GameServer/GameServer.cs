@@ -173,7 +173,7 @@ namespace GameServerStandIn {
 		/// </summary>
 		private void SendFile(HttpListenerContext context, string path) {
 			string[] segments = path.Split('/', StringSplitOptions.RemoveEmptyEntries).Select(Uri.UnescapeDataString).ToArray();
-			if(segments.Length <= 2 || segments.Any(segment => segment == ".." || segment.Contains('\\'))) {
+			if(segments.Length <= 2) {
 				Answer(context, 404, "not found", "text/plain");
 				return;
 			}
