@@ -205,7 +205,7 @@ public class Scenes {
 		return scene;
 	}
 
-	static GameObject Child( GameObject parent, string name ) {
+	public static GameObject Child( GameObject parent, string name ) {
 		GameObject child = new GameObject( name );
 		child.transform.parent = parent.transform;
 		return child;

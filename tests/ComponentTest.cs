@@ -6,15 +6,9 @@ using Xunit;
 /// Jobs 15 to 18 and 20 to 22: components on an object of their own, stepped by the engine.
 /// </summary>
 public class ComponentTest : GameTest {
-	static GameObject Child( GameObject parent, string name ) {
-		GameObject child = new GameObject( name );
-		child.transform.parent = parent.transform;
-		return child;
-	}
-
 	[Fact]
 	public void SpinnerTurnsOnlyWhileStarted() {
-		ProgressBar bar = Child( new GameObject( "Load" ), "Spinner" ).AddComponent<ProgressBar>();
+		ProgressBar bar = Scenes.Child( new GameObject( "Load" ), "Spinner" ).AddComponent<ProgressBar>();
 		float before = 0;
 		System.Func<float> turned = () => {
 			Engine.Step();
@@ -79,10 +73,10 @@ public class ComponentTest : GameTest {
 		TweenManager manager = root.AddComponent<TweenManager>();
 		UITweener[] own = { root.AddComponent<TweenPosition>(), root.AddComponent<TweenScale>() };
 		UILabel label = root.AddComponent<UILabel>();
-		GameObject child = Child( root, "Child" );
+		GameObject child = Scenes.Child( root, "Child" );
 		child.AddComponent<TweenManager>();
 		UITweener[] inner = { child.AddComponent<TweenPosition>(), child.AddComponent<TweenScale>() };
-		ParticleSystem particle = Child( Child( child, "Grand" ), "Spark" ).AddComponent<ParticleSystem>();
+		ParticleSystem particle = Scenes.Child( Scenes.Child( child, "Grand" ), "Spark" ).AddComponent<ParticleSystem>();
 		foreach( Behaviour behaviour in own.Concat( inner ).Append<Behaviour>( label ) ) {
 			behaviour.enabled = false;
 		}

@@ -12,6 +12,7 @@ using Xunit;
 public abstract class GameTest : IDisposable {
 	protected readonly GameServer server = new GameServer( 0 );
 	protected readonly Scenes scenes;
+	string folder;
 
 	protected GameTest() {
 		Engine.Clear();
@@ -28,6 +29,21 @@ public abstract class GameTest : IDisposable {
 	public void Dispose() {
 		server.Stop();
 		Engine.Clear();
+		if( folder != null ) {
+			System.IO.Directory.Delete( folder, true );
+		}
+	}
+
+	/// <summary>
+	/// Serves the files written here instead of the shipped ones; the folder goes with the test.
+	/// </summary>
+	protected string Serve( string file, string text ) {
+		if( folder == null ) {
+			folder = System.IO.Directory.CreateTempSubdirectory().FullName;
+			server.DataFolder = folder;
+		}
+		System.IO.File.WriteAllText( System.IO.Path.Combine( folder, file ), text );
+		return file;
 	}
 
 	/// <summary>

@@ -59,18 +59,10 @@ public class HttpTest : GameTest {
 
 	[Fact]
 	public void OnlyABracedAnswerCountsAsJson() {
-		string folder = Directory.CreateTempSubdirectory().FullName;
-		server.DataFolder = folder;
-		try {
-			File.WriteAllText( Path.Combine( folder, "open.txt" ), "{\"list_rank\":[]" );
-			File.WriteAllText( Path.Combine( folder, "both.txt" ), "{\"list_rank\":[]}" );
-			foreach( string file in new[] { "open.txt", "both.txt" } ) {
-				JsonOperation operation = Json( "http://img.example/more/app/" + file );
-				Assert.Equal( file == "both.txt", operation.IsJason() );
-				Assert.Equal( file == "both.txt" ? JsonOperation.Mode.Success : JsonOperation.Mode.Failure, operation.mode );
-			}
-		} finally {
-			Directory.Delete( folder, true );
+		foreach( string file in new[] { Serve( "open.txt", "{\"list_rank\":[]" ), Serve( "both.txt", "{\"list_rank\":[]}" ) } ) {
+			JsonOperation operation = Json( "http://img.example/more/app/" + file );
+			Assert.Equal( file == "both.txt", operation.IsJason() );
+			Assert.Equal( file == "both.txt" ? JsonOperation.Mode.Success : JsonOperation.Mode.Failure, operation.mode );
 		}
 		Assert.Null( Json( FILE ).GetJson<Receiver>() );
 		Assert.Equal( "1 2", success + " " + failure );

@@ -46,24 +46,18 @@ public class TitleLinksTest : GameTest {
 
 	[Fact]
 	public void LeadDialogIgnoresAnUnpairedKeyAndStaysClosedAtPercentZero() {
-		string folder = Directory.CreateTempSubdirectory().FullName;
-		server.DataFolder = folder;
-		try {
-			File.WriteAllText( Path.Combine( folder, "DialogJP.txt" ), "Title,T,Body,B,Percent,100,PositiveURL" );
-			LeadApplication lead = Lead();
-			Assert.Same( lead, SimpleDialog.current );
-			Assert.Equal( "B", lead.text );
-			Assert.Null( lead.positiveURL );
-			Assert.Empty( Engine.exceptions );
+		Serve( "DialogJP.txt", "Title,T,Body,B,Percent,100,PositiveURL" );
+		LeadApplication lead = Lead();
+		Assert.Same( lead, SimpleDialog.current );
+		Assert.Equal( "B", lead.text );
+		Assert.Null( lead.positiveURL );
+		Assert.Empty( Engine.exceptions );
 
-			SimpleDialog.current = null;
-			File.WriteAllText( Path.Combine( folder, "DialogJP.txt" ), "Title,U,Percent,0" );
-			lead = Lead();
-			Assert.Equal( "U", lead.title );
-			Assert.Null( SimpleDialog.current );
-		} finally {
-			Directory.Delete( folder, true );
-		}
+		SimpleDialog.current = null;
+		Serve( "DialogJP.txt", "Title,U,Percent,0" );
+		lead = Lead();
+		Assert.Equal( "U", lead.title );
+		Assert.Null( SimpleDialog.current );
 	}
 
 	/// <summary>

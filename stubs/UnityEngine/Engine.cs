@@ -50,7 +50,6 @@ namespace UnityEngine {
 		/// </summary>
 		public static void Step( float deltaTime = 1f / 30f ) {
 			Time.deltaTime = deltaTime;
-			Time.time += deltaTime;
 			Time.realtimeSinceStartup += deltaTime;
 			Time.frameCount++;
 

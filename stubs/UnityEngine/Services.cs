@@ -41,7 +41,6 @@ namespace UnityEngine {
 	/// </summary>
 	public static class Time {
 		public static float deltaTime;
-		public static float time;
 		public static float realtimeSinceStartup;
 		public static int frameCount;
 	}

@@ -23,9 +23,6 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		public Vector3( float x, float y ) : this( x, y, 0 ) {
-		}
-
 		public static Vector3 zero { get { return new Vector3( 0, 0, 0 ); } }
 		public static Vector3 one { get { return new Vector3( 1, 1, 1 ); } }
 		public static Vector3 down { get { return new Vector3( 0, -1, 0 ); } }
@@ -70,9 +67,6 @@ namespace UnityEngine {
 			this.a = a;
 		}
 
-		public Color( float r, float g, float b ) : this( r, g, b, 1 ) {
-		}
-
 		public static Color white { get { return new Color( 1, 1, 1, 1 ); } }
 
 		/// <summary>
@@ -99,14 +93,7 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		static System.Random random = new System.Random();
-
-		/// <summary>
-		/// For the host: the same seed gives the same numbers.
-		/// </summary>
-		public static void InitState( int seed ) {
-			random = new System.Random( seed );
-		}
+		static readonly System.Random random = new System.Random();
 
 		/// <summary>
 		/// max is excluded.
