@@ -91,8 +91,8 @@ public static class Program {
 				screen.AppendLine( o.name + ": [" + input.text + "]" );
 			}
 		}
-		if( scenes.effect.gameObject.activeInHierarchy && Shown( scenes.effect.transform ) && scenes.effect.sprite.alpha > 0 ) {
-			screen.AppendLine( "Effect: " + scenes.effect.sprite.spriteName );
+		if( scenes.effectShown != null ) {
+			screen.AppendLine( "Effect: " + scenes.effectShown );
 		}
 		foreach( RankingIndex row in shown.Select( o => o.GetComponent<RankingIndex>() ).Where( r => r != null ).OrderByDescending( r => r.transform.localPosition.y ) ) {
 			screen.AppendLine( string.Join( "  ", row.number.text, row.name.text, row.point.text, row.country.text, row.date.text, "flag " + row.flag.spriteName ) );

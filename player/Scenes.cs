@@ -26,6 +26,10 @@ public class Scenes {
 	public ObveZa.More.Icon.Manager icon;
 	public UIRoot root;
 	public GUIText debugText;
+	/// <summary>
+	/// The effect level shown while the last Settle's frames ran; null when none was.
+	/// </summary>
+	public string effectShown;
 
 	/// <summary>
 	/// Builds Main, the UI root, the scene manager and the Title, Game and Ranking scenes.
@@ -295,8 +299,12 @@ public class Scenes {
 	/// </summary>
 	public void Settle() {
 		int calm = 0;
+		effectShown = null;
 		for( int frame = 0; frame < 1800 && calm < 3; frame++ ) {
 			Engine.Step();
+			if( effect.gameObject.activeInHierarchy && effect.sprite.alpha > 0 ) {
+				effectShown = effect.sprite.spriteName;
+			}
 			calm = Busy() ? 0 : calm + 1;
 		}
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 3: a clear of n blocks shows the combo effect of the level for n.
+/// Job 3: a clear of n blocks shows the combo effect of the level for n, on the player's screen too.
 /// </summary>
 public class EffectTest : GameTest {
 	[Fact]
@@ -15,6 +15,9 @@ public class EffectTest : GameTest {
 		Assert.Equal( "combo_great", scenes.effect.sprite.spriteName );
 		Assert.Equal( Vector3.one, scenes.effect.transform.localScale );
 		Assert.Equal( 0, scenes.effect.sprite.alpha );
+		Assert.Contains( "Effect: combo_great", Program.Screen( scenes ) );
+		Click( "Undo" );
+		Assert.DoesNotContain( "Effect:", Program.Screen( scenes ) );
 	}
 
 	/// <summary>

@@ -85,7 +85,7 @@ public class HttpTest : GameTest {
 	}
 
 	/// <summary>
-	/// Fails now: the removed keys are read back as a key, value pair (user_name = "user_level").
+	/// The removed keys are not read back as a key, value pair (user_name = "user_level").
 	/// </summary>
 	[Fact]
 	public void RemovingTwoFormFieldsLeavesNeither() {

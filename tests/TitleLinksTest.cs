@@ -30,6 +30,9 @@ public class TitleLinksTest : GameTest {
 		Assert.Same( icon.icon, icon.GetComponent<MeshRenderer>().material.mainTexture );
 		Click( "Icon" );
 		Assert.Equal( url, Application.openedUrls.Last() );
+		Click( "Play" );
+		Click( "Title" );
+		Assert.Same( icon.icon, icon.GetComponent<MeshRenderer>().material.mainTexture );
 
 		GameObject fresh = new GameObject( "Fresh" );
 		fresh.AddComponent<MeshRenderer>();

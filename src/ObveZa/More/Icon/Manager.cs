@@ -79,7 +79,7 @@ namespace ObveZa.More.Icon
     {
       if (isInit)
       {
-        if (mode == Mode.Success)
+        if (mode == Mode.Success || mode == Mode.Complete)
         {
           MeshRenderer meshRenderer = gameObject.GetComponent<MeshRenderer>();
           if (meshRenderer != null && meshRenderer.material != null)
