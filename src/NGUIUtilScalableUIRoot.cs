@@ -20,7 +20,7 @@ public class NGUIUtilScalableUIRoot : MonoBehaviour {
 	/// Runs every frame, in the editor as well, because the screen size can change at any time.
 	/// </summary>
 	void Update() {
-		if (!this.uiRoot_ || this.manualWidth <= 0 || this.manualHeight <= 0) {
+		if (!this.uiRoot_ || this.manualWidth <= 0 || this.manualHeight <= 0 || Screen.width <= 0) {
 			return;
 		}
 		var height = (float)this.manualHeight;

@@ -606,6 +606,7 @@ public class RankingManager : MonoBehaviour
         parameter.Add( "z", 0f );
         parameter.Add( "time", 0.5f );
         parameter.Add( "oncomplete", "CloseHandler" );
+        parameter.Add( "oncompletetarget", this.gameObject );
         iTween.ScaleTo( target, parameter );
     }
 

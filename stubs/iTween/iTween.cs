@@ -1,4 +1,4 @@
-// Stand-in for the iTween tween helper: MoveTo, ScaleTo and ValueTo as a component that goes linearly to the target, then calls oncomplete.
+// Stand-in for the iTween tween helper: MoveTo, ScaleTo and ValueTo as a component that goes linearly to the target, then calls oncomplete (on oncompletetarget when given).
 using System.Collections;
 using UnityEngine;
 
@@ -128,7 +128,7 @@ public class iTween : MonoBehaviour {
 		if( at >= 1f ) {
 			stopped = true;
 			if( args.ContainsKey( "oncomplete" ) ) {
-				gameObject.SendMessage( ( string )args[ "oncomplete" ], null, SendMessageOptions.DontRequireReceiver );
+				( args.ContainsKey( "oncompletetarget" ) ? ( GameObject )args[ "oncompletetarget" ] : gameObject ).SendMessage( ( string )args[ "oncomplete" ], null, SendMessageOptions.DontRequireReceiver );
 			}
 			Destroy( this );
 		}

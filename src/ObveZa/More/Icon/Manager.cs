@@ -104,6 +104,7 @@ namespace ObveZa.More.Icon
       if (string.IsNullOrEmpty(url))
       {
         Debug.Log("urlが設定されていません。");
+        return;
       }
 
       Application.OpenURL(url);

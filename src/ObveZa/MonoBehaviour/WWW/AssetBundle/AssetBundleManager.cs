@@ -31,7 +31,7 @@ namespace ObveZa.MonoBehaviour.WWW.AssetBundle {
 
 		// AssetBundleをダウンロード
 		public static AssetBundleOperation Create(string url, Action success, Action failure, params string[] parameter) {
-			// Only this overload checks Instance; the shorter overloads dereference it directly.
+			// The shorter overloads come here, so each one checks Instance.
 			if(Instance == null) {
 				Debug.Log("AssetBundleManagerが見つかりませんでした。");
 				return null;
@@ -42,12 +42,12 @@ namespace ObveZa.MonoBehaviour.WWW.AssetBundle {
 
 		// AssetBundleをダウンロード
 		public static AssetBundleOperation Create(string url, Action success) {
-			return Instance.Connect(url, success, null);
+			return Create(url, success, null);
 		}
 
 		// AssetBundleをダウンロード
 		public static AssetBundleOperation Create(string url) {
-			return Instance.Connect(url, null, null);
+			return Create(url, null, null);
 		}
 
 		//=========================================//

@@ -64,11 +64,11 @@ namespace ObveZa.MonoBehaviour.WWW.AssetBundle {
 			www = UnityEngine.WWW.LoadFromCacheOrDownload(url, 0);
 			Debug.Log("aaaaaaaaaaaaaaaaaaaaaaaaaaa : ");
 
+			mode = Mode.Connect;
 			// The coroutine gets these list references now, so lists replaced later by AddSuccess
 			// or AddFailure are not seen by it.
 			manager.StartCoroutine(manager.ConnectThread(this, success, failure));
 			Debug.Log("aaaaaaaaaaaaaaaaaaaaaaaaaaa : ");
-			mode = Mode.Connect;
 			Debug.Log("aaaaaaaaaaaaaaaaaaaaaaaaaaa : ");
 		}
 

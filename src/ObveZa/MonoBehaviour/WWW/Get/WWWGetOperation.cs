@@ -57,10 +57,10 @@ namespace ObveZa.MonoBehaviour.WWW.Get {
 				return;
 			}
 
+			mode = Mode.Connect;
 			// The request begins here, and the coroutine that polls it starts on the next line.
 			www = new UnityEngine.WWW(url);
 			manager.StartCoroutine(manager.ConnectThread(this, success, failure));
-			mode = Mode.Connect;
 		}
 
 		/// <summary>

@@ -29,7 +29,7 @@ namespace ObveZa.MonoBehaviour.WWW.Json {
 
 		// Jsonにアクセス
 		public static JsonOperation Create(string url, Action success, Action failure, params string[] parameter) {
-			// Only this overload checks Instance; the others dereference it directly.
+			// The shorter overloads come here, so each one checks Instance.
 			if(Instance == null) {
 				Debug.Log("JsonManagerが見つかりませんでした。");
 				return null;
@@ -40,12 +40,12 @@ namespace ObveZa.MonoBehaviour.WWW.Json {
 
 		// Jsonにアクセス
 		public static JsonOperation Create(string url, Action success, params string[] parameter) {
-			return Instance.Connect(url, success, null, parameter);
+			return Create(url, success, null, parameter);
 		}
 
 		// Jsonにアクセス
 		public static JsonOperation Create(string url, params string[] parameter) {
-			return Instance.Connect(url, null, null, parameter);
+			return Create(url, null, null, parameter);
 		}
 
 		//=========================================//

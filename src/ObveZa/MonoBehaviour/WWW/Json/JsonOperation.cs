@@ -78,8 +78,8 @@ namespace ObveZa.MonoBehaviour.WWW.Json {
 				www = new UnityEngine.WWW(url, form);
 			}
 
-			manager.StartCoroutine(manager.ConnectThread(this, success, failure));
 			mode = Mode.Connect;
+			manager.StartCoroutine(manager.ConnectThread(this, success, failure));
 		}
 
 		/// <summary>
