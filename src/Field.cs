@@ -155,7 +155,7 @@ public class Field : MonoBehaviour {
 			for(int indexY = 0; indexY < Field.ROW; indexY++) {
 				this.map[indexX, indexY] = new Map();
 				posX =  start + addX * indexY + addX * 0.5f;
-				this.map[indexX, indexY].pocition = new Vector2(posX, posY);
+				this.map[indexX, indexY].position = new Vector2(posX, posY);
 				// The upper bound is exclusive, so values run from 0 to BLOCK-1, which matches the
 				// five cases below.
 				int value = Random.Range(0, Field.BLOCK);
@@ -212,7 +212,7 @@ public class Field : MonoBehaviour {
 						// current scale.
 						block[indexX, indexY].gameObject.transform.localScale = Vector3.one;
 						block[indexX, indexY].Resize(size);
-						block[indexX, indexY].gameObject.transform.localPosition = new Vector3(map[indexX, indexY].pocition.x, map[indexX, indexY].pocition.y, block[indexX, indexY].gameObject.transform.localPosition.z);
+						block[indexX, indexY].gameObject.transform.localPosition = new Vector3(map[indexX, indexY].position.x, map[indexX, indexY].position.y, block[indexX, indexY].gameObject.transform.localPosition.z);
 						map[indexX, indexY].block = block[indexX, indexY];
 						break;
 					}

@@ -679,8 +679,8 @@ public class GameManager : MonoBehaviour {
 								// Only x and y come from the map cell; z keeps the block's own
 								// depth.
 								block[ emptyY, y ].movePosition = new Vector3(
-									field.map[ emptyY, y ].pocition.x,
-									field.map[ emptyY, y ].pocition.y,
+									field.map[ emptyY, y ].position.x,
+									field.map[ emptyY, y ].position.y,
 									block[ emptyY, y ].gameObject.transform.localPosition.z );
 								
 								//--------------------
@@ -767,8 +767,8 @@ public class GameManager : MonoBehaviour {
 								field.map[ x, emptyY ].block = block[ x, emptyY ];
 								field.map[ x, emptyY ].type = block[ x, emptyY ].type;
 								block[ x, emptyY ].movePosition = new Vector3(
-									field.map[ x, emptyY ].pocition.x,
-									field.map[ x, emptyY ].pocition.y,
+									field.map[ x, emptyY ].position.x,
+									field.map[ x, emptyY ].position.y,
 									block[ x, emptyY ].gameObject.transform.localPosition.z );
 								
 								//--------------------
@@ -806,14 +806,14 @@ public class GameManager : MonoBehaviour {
 			return;
 		}
 		
-		JudgeOnlick( touch );
+		JudgeOnClick( touch );
 	}
 
 	/// <summary>
 	/// オンクリック判定.
 	/// </summary>
 	/// <param name="touch">タッチ.</param>
-	void JudgeOnlick( TouchUtility touch ) {
+	void JudgeOnClick( TouchUtility touch ) {
 		// Taps count only while the board waits for input; taps during animations or windows are
 		// ignored.
 		if( mode != Mode.Judge ) {

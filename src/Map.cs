@@ -21,7 +21,7 @@ public class Map {
 	/// <summary>
 	/// 位置情報.
 	/// </summary>
-	public Vector2 pocition;
+	public Vector2 position;
 	#endregion
 	
 	/// <summary>
@@ -32,7 +32,7 @@ public class Map {
 		return new Map() {
 			type = this.type,
 			block = this.block,
-			pocition = this.pocition,
+			position = this.position,
 		};
 	}
 }

@@ -139,7 +139,7 @@ public class RankingManager : MonoBehaviour
     private void Init()
     {
         // Clears any rows left from a previous visit before the first load fills the list again.
-        this.index = Utility.ListCrean( this.index );
+        this.index = Utility.ListClean( this.index );
         Utility.SetVerticalSort( this.indexMaterialPivot.transform.parent.gameObject );
 
         // The stored name is shown before oldName is set, so the idle check does not save it
@@ -163,7 +163,7 @@ public class RankingManager : MonoBehaviour
         {
             this.load.SetActive( true );
 
-            this.index = Utility.ListCrean( this.index );
+            this.index = Utility.ListClean( this.index );
             Utility.SetVerticalSort( this.indexMaterialPivot.transform.parent.gameObject );
 
             // Sends the player's stored name, not the text field, so an unsaved edit is not used
@@ -277,7 +277,7 @@ public class RankingManager : MonoBehaviour
     /// </summary>
     private void LoadLocal()
     {
-        this.index = Utility.ListCrean( this.index );
+        this.index = Utility.ListClean( this.index );
         Utility.SetVerticalSort( this.indexMaterialPivot.transform.parent.gameObject );
 
         this.localData = LoadLocalScore();
@@ -637,44 +637,44 @@ public class RankingManager : MonoBehaviour
 
         switch ( touch.name )
         {
-            case ButttonName.Daily:
+            case ButtonName.Daily:
             this.period = Period.Daily;
             this.ChangeRanking();
             break;
 
-            case ButttonName.Weekly:
+            case ButtonName.Weekly:
             this.period = Period.Weekly;
             this.ChangeRanking();
             break;
 
-            case ButttonName.Monthly:
+            case ButtonName.Monthly:
             this.period = Period.Monthly;
             this.ChangeRanking();
             break;
 
-            case ButttonName.All:
+            case ButtonName.All:
             this.period = Period.All;
             this.ChangeRanking();
             break;
 
-            case ButttonName.Local:
+            case ButtonName.Local:
             this.area = Area.Local;
             this.ChangeRanking();
             break;
 
-            case ButttonName.World:
+            case ButtonName.World:
             this.area = Area.World;
             this.ChangeRanking();
             break;
 
-            case ButttonName.Retry:
+            case ButtonName.Retry:
             this.Close( this.message );
 
             this.worldWeb = null;
             this.mode = Mode.LoadWorld;
             break;
 
-            case ButttonName.GiveUp:
+            case ButtonName.GiveUp:
             this.Close( this.message );
 
             this.mode = Mode.None;
@@ -683,7 +683,7 @@ public class RankingManager : MonoBehaviour
 
 
             // Saves the typed name at once, without waiting for the idle check.
-            case ButttonName.Regist:
+            case ButtonName.Regist:
             SaveName( this.name.text );
             break;
         }
@@ -710,7 +710,7 @@ public class RankingManager : MonoBehaviour
         }
 
         int addPoint = int.Parse( point );
-        int inserIndex = -1;
+        int insertIndex = -1;
         // Walks up from the bottom and stops at the first entry with more points, so a tie goes
         // above the existing entries; null slots are passed over.
         for ( int i = previous.data.Length - 1; i >= 0; --i )
@@ -724,19 +724,19 @@ public class RankingManager : MonoBehaviour
                 }
             }
 
-            inserIndex = i;
+            insertIndex = i;
         }
 
         // Stays -1 only when the last entry scores higher; the list is left unchanged and true is
         // returned.
-        if ( inserIndex == -1 )
+        if ( insertIndex == -1 )
         {
             return true;
         }
 
-        // The stored rank number is inserIndex+1, and the ranks of entries pushed down are not
+        // The stored rank number is insertIndex+1, and the ranks of entries pushed down are not
         // updated.
-        RankingData.Index[] switchPoint = Utility.InsertCollection<RankingData.Index>( inserIndex, new RankingData.Index( name, point, ( inserIndex + 1 ).ToString(), date, country ), previous.data );
+        RankingData.Index[] switchPoint = Utility.InsertCollection<RankingData.Index>( insertIndex, new RankingData.Index( name, point, ( insertIndex + 1 ).ToString(), date, country ), previous.data );
         // The array is padded with nulls or cut to exactly 100 entries, so the lowest score falls
         // off.
         Array.Resize<RankingData.Index>( ref switchPoint, RANKING_MAX );
@@ -799,7 +799,7 @@ public class RankingManager : MonoBehaviour
     /// <summary>
     /// Button object names compared against TouchUtility.name in OnClick.
     /// </summary>
-    public class ButttonName
+    public class ButtonName
     {
         public const string Daily = "Daily";
         public const string Weekly = "Weekly";

@@ -49,7 +49,7 @@ public static class Utility {
 	/// <summary>
 	/// Destroys every object in the list and returns it empty; a new list when null.
 	/// </summary>
-	public static List<GameObject> ListCrean(List<GameObject> list) {
+	public static List<GameObject> ListClean(List<GameObject> list) {
 		if(list == null) {
 			return new List<GameObject>();
 		}

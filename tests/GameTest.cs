@@ -103,8 +103,8 @@ public abstract class GameTest : IDisposable {
 				Map cell = scenes.field.map[ x, y ];
 				Assert.Equal( block[ x, y ] == null ? Block.Type.None : block[ x, y ].type, cell.type );
 				if( block[ x, y ] != null ) {
-					Assert.Equal( cell.pocition.x, block[ x, y ].transform.localPosition.x );
-					Assert.Equal( cell.pocition.y, block[ x, y ].transform.localPosition.y );
+					Assert.Equal( cell.position.x, block[ x, y ].transform.localPosition.x );
+					Assert.Equal( cell.position.y, block[ x, y ].transform.localPosition.y );
 				}
 			}
 		}

@@ -61,7 +61,7 @@ public class HttpTest : GameTest {
 	public void OnlyABracedAnswerCountsAsJson() {
 		foreach( string file in new[] { Serve( "open.txt", "{\"list_rank\":[]" ), Serve( "both.txt", "{\"list_rank\":[]}" ) } ) {
 			JsonOperation operation = Json( "http://img.example/more/app/" + file );
-			Assert.Equal( file == "both.txt", operation.IsJason() );
+			Assert.Equal( file == "both.txt", operation.IsJson() );
 			Assert.Equal( file == "both.txt" ? JsonOperation.Mode.Success : JsonOperation.Mode.Failure, operation.mode );
 		}
 		Assert.Null( Json( FILE ).GetJson<Receiver>() );

@@ -96,7 +96,7 @@ namespace ObveZa.MonoBehaviour.WWW.AssetBundle {
 							ActionListExecute(failure);
 							break;
 						}
-						else if(operation.isNullAssetBundle()) {
+						else if(operation.HasMainAsset()) {
 							operation.mode = AssetBundleOperation.Mode.Success;
 
 							ActionListExecute(success);

@@ -103,9 +103,9 @@ namespace ObveZa.MonoBehaviour.WWW.AssetBundle {
 		}
 
 		/// <summary>
-		/// Despite the name, returns true only when the main asset is present.
+		/// True only when the main asset is present.
 		/// </summary>
-		public bool isNullAssetBundle() {
+		public bool HasMainAsset() {
 			if(www == null) {
 				return false;
 			}

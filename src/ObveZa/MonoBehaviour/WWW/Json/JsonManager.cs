@@ -90,7 +90,7 @@ namespace ObveZa.MonoBehaviour.WWW.Json {
 							ActionListExecute(failure);
 							break;
 						}
-						else if(operation.IsJason()) {
+						else if(operation.IsJson()) {
 							operation.mode = JsonOperation.Mode.Success;
 
 							ActionListExecute(success);

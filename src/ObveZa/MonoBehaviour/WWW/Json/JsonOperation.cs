@@ -142,15 +142,15 @@ namespace ObveZa.MonoBehaviour.WWW.Json {
 			DictionaryToWWWForm(ref form, ref post, string.Empty);
 		}
 
-		private void DictionaryToWWWForm(ref WWWForm form, ref Dictionary<string, string> post, params string[] paramater) {
-			if(Collection.IsNullOrEmpty(paramater)) {
+		private void DictionaryToWWWForm(ref WWWForm form, ref Dictionary<string, string> post, params string[] parameter) {
+			if(Collection.IsNullOrEmpty(parameter)) {
 				Debug.Log("formが設定されていません。");
 				return;
 			}
 
 			// The form is rebuilt from all of post, not just the new parameters; null values are
 			// sent as empty fields.
-			post = Collection.CollectionToDictionary(ref post, paramater);
+			post = Collection.CollectionToDictionary(ref post, parameter);
 			form = new WWWForm();
 			foreach(string key in post.Keys) {
 				if(post[key] == null) {
@@ -165,7 +165,7 @@ namespace ObveZa.MonoBehaviour.WWW.Json {
 		/// <summary>
 		/// Only checks the first and last characters; the body is not parsed.
 		/// </summary>
-		public bool IsJason() {
+		public bool IsJson() {
 			if(www == null) {
 				return false;
 			}
@@ -189,7 +189,7 @@ namespace ObveZa.MonoBehaviour.WWW.Json {
 			if(string.IsNullOrEmpty(www.text)) {
 				return default(T);
 			}
-			if(!IsJason()) {
+			if(!IsJson()) {
 				return default(T);
 			}
 
