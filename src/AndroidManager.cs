@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AndroidManager : MonoBehaviour {
 	/// <summary>
-	/// This constant is not used; the check below uses a literal 1.
+	/// Seconds of calls needed after a press before another press is accepted.
 	/// </summary>
 	public const float WAIT_BUTTON_TIME = 1;
 
@@ -16,7 +16,7 @@ public class AndroidManager : MonoBehaviour {
 	public static bool AndroidButton(KeyCode key) {
 		// Time is added only while the method is being called, so it takes about a second of calls
 		// after each press before another press is accepted.
-		if(waitButtonTime < 1) {
+		if(waitButtonTime < WAIT_BUTTON_TIME) {
 			waitButtonTime += Time.deltaTime;
 			return false;
 		}

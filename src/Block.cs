@@ -195,7 +195,7 @@ public class Block : MonoBehaviour {
 		if(this.isDestroy) {
 			Utility.Destroy(this.gameObject);
 		}
-		this.mode = Mode .FallEffect;
+		this.mode = Mode.FallEffect;
 	}
 
 	/// <summary>

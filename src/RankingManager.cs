@@ -265,9 +265,6 @@ public class RankingManager : MonoBehaviour
 
         this.load.SetActive( false );
         this.mode = Mode.None;
-
-        this.load.SetActive( false );
-        this.mode = Mode.None;
     }
     #endregion
 
@@ -706,7 +703,7 @@ public class RankingManager : MonoBehaviour
             previous = new RankingData();
             previous.data = new RankingData.Index[] { new RankingData.Index( name, point, "1", date, country ) };
             Array.Resize<RankingData.Index>( ref previous.data, RANKING_MAX );
-            return PlayerPrefsUtility.Save( "LocalScore", previous );
+            return PlayerPrefsUtility.Save( PlayerPrefsUtility.Key.LocalScore, previous );
         }
 
         int addPoint = int.Parse( point );
@@ -761,21 +758,21 @@ public class RankingManager : MonoBehaviour
             return false;
         }
 
-        return PlayerPrefsUtility.Save( "LocalScore", previous );
+        return PlayerPrefsUtility.Save( PlayerPrefsUtility.Key.LocalScore, previous );
     }
     #endregion
 
     #region public static RankingData LoadLocalScore()
     public static RankingData LoadLocalScore()
     {
-        return PlayerPrefsUtility.Load<RankingData>( "LocalScore" );
+        return PlayerPrefsUtility.Load<RankingData>( PlayerPrefsUtility.Key.LocalScore );
     }
     #endregion
 
     #region public static bool SaveName( string name )
     public static bool SaveName( string name )
     {
-        return PlayerPrefsUtility.Save( "Name", name );
+        return PlayerPrefsUtility.Save( PlayerPrefsUtility.Key.Name, name );
     }
     #endregion
 
@@ -785,7 +782,7 @@ public class RankingManager : MonoBehaviour
     /// </summary>
     public static string LoadName()
     {
-        string str = PlayerPrefsUtility.Load<string>( "Name" );
+        string str = PlayerPrefsUtility.Load<string>( PlayerPrefsUtility.Key.Name );
 
         if ( string.IsNullOrEmpty( str ) )
         {

@@ -93,7 +93,7 @@ public class SceneManager : MonoBehaviour {
 	/// </summary>
 	void Awake() {
 		// Registers this instance globally so other scripts can request scene changes.
-		Global.scene = gameObject.GetComponent<SceneManager>();;
+		Global.scene = gameObject.GetComponent<SceneManager>();
 	}
 	
 	/// <summary>

@@ -66,7 +66,7 @@ public class TouchUtility : MonoBehaviour {
         }
         else
         {
-            if ( this.sendGameObject != null && this.sendGameObject != null )
+            if ( this.sendGameObject != null )
             {
                 for ( int i = 0; i < this.sendGameObject.Length; ++i )
                 {

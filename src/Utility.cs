@@ -21,7 +21,7 @@ public static class Utility {
 			return null;
 		}
 
-		GameObject copy = (GameObject)Object.Instantiate(original);
+		GameObject copy = Object.Instantiate(original);
 		copy.transform.parent = original.transform.parent;
 		copy.transform.localPosition = original.transform.localPosition;
 		copy.transform.localScale = original.transform.localScale;
