@@ -878,7 +878,7 @@ public class GameManager : MonoBehaviour {
 	/// <summary>
 	/// ポイント計算.
 	/// </summary>
-	/// <param name="count">つながったカブトムシの数.</param>
+	/// <param name="count">つながったブロックの数.</param>
 	void PointCount( double count ) {
 		// Zero or fewer blocks add nothing.
 		if( count <= 0 ) {

@@ -9,7 +9,7 @@ using ObveZa.Android.Dialog;
 [ExecuteInEditMode]
 public class LeadApplication : SimpleDialog {
 	
-	#region delcaration
+	#region declaration
 	/// <summary>
 	/// 区分け.
 	/// </summary>

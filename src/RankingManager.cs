@@ -685,8 +685,8 @@ public class RankingManager : MonoBehaviour
             break;
         }
 
-        // This runs after the switch, so the ChangeRanking just called for a period button still
-        // has the old category, and the new period only takes effect on the next load.
+        // This runs after the switch; ChangeRanking only sets the mode, so the request made on the
+        // next frame already sends the new period's category.
         this.SetCategory();
     }
 

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Job 2: clearing blocks, and the rules it rests on: the chain search, GetIsChain's codes, the
+/// Clearing blocks, and the rules it rests on: the chain search, GetIsChain's codes, the
 /// fall and pack moves and the score for a group.
 /// </summary>
 public class ClearTest : GameTest {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 15 to 18 and 20 to 22: components on an object of their own, stepped by the engine.
+/// Components on an object of their own, stepped by the engine.
 /// </summary>
 public class ComponentTest : GameTest {
 	[Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 3: a clear of n blocks shows the combo effect of the level for n, on the player's screen too.
+/// A clear of n blocks shows the combo effect of the level for n, on the player's screen too.
 /// </summary>
 public class EffectTest : GameTest {
 	[Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 5: with no pair left the game ends (an empty board is a Clear), and the result window
+/// With no pair left the game ends (an empty board is a Clear), and the result window
 /// shows the score, which is stored locally and sent to the server.
 /// </summary>
 public class GameEndTest : GameTest {

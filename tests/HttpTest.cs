@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 19: GET, JSON and bundle requests through their managers, and the rules of their forms and answers.
+/// GET, JSON and bundle requests through their managers, and the rules of their forms and answers.
 /// </summary>
 public class HttpTest : GameTest {
 	const string FILE = "http://img.example/more/app/Icon/Icon_1/url.txt";

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 6 and 8: the local ranking and the player's name; the rules of the stored scores.
+/// The local ranking and the player's name; the rules of the stored scores.
 /// </summary>
 public class RankingTest : GameTest {
 	/// <summary>
@@ -46,7 +46,7 @@ public class RankingTest : GameTest {
 	}
 
 	/// <summary>
-	/// Issue 5, fault 1: a lower second score was dropped.
+	/// A lower second score is kept, under the first.
 	/// </summary>
 	[Fact]
 	public void LowerSecondScoreIsListedUnderTheFirst() {
@@ -58,7 +58,7 @@ public class RankingTest : GameTest {
 	}
 
 	/// <summary>
-	/// Issue 5, fault 3: 21st, 22nd, 23rd (not 21th...), while 11th, 12th, 13th stay.
+	/// 21st, 22nd, 23rd (not 21th...), while 11th, 12th, 13th stay.
 	/// </summary>
 	[Fact]
 	public void OrdinalsFollowTheLastDigitsPastTwenty() {

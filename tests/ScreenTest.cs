@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 1: screens fade into each other; job 14: the UI root grows on a tall screen.
+/// Screens fade into each other; the UI root grows on a tall screen.
 /// </summary>
 public class ScreenTest : GameTest {
 	/// <summary>

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 9, 10 and 11: the lead-app dialog, the more-apps icon and the more button of the Title screen.
+/// The lead-app dialog, the more-apps icon and the more button of the Title screen.
 /// </summary>
 public class TitleLinksTest : GameTest {
 	[Fact]

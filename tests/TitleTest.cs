@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 12: analytics logs a page view and a click event; job 13: the debug overlay.
+/// Analytics logs a page view and a click event; the debug overlay.
 /// </summary>
 public class TitleTest : GameTest {
 	[Fact]

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Job 4: Undo gives back the board and score from before the last clear.
+/// Undo gives back the board and score from before the last clear.
 /// </summary>
 public class UndoTest : GameTest {
 	[Fact]
@@ -23,8 +23,8 @@ public class UndoTest : GameTest {
 	}
 
 	/// <summary>
-	/// Issue 5, fault 2: a cleared cell that nothing falls into kept its kind in the map, so a
-	/// pair cleared from the top row came back with the next Undo (a third pair keeps the game on).
+	/// A cleared cell that nothing falls into loses its kind in the map, so a pair cleared
+	/// from the top row stays cleared after Undo of the next clear (a third pair keeps the game on).
 	/// </summary>
 	[Fact]
 	public void TopRowPairStaysClearedAfterUndoOfTheNextClear() {

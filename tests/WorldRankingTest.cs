@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 7: the world ranking from the server, and the message when the server cannot be reached.
+/// The world ranking from the server, and the message when the server cannot be reached.
 /// </summary>
 public class WorldRankingTest : GameTest {
 	string[] Rows() {
